@@ -115,12 +115,12 @@ namespace LearnerAttendance
         public static DataTable GetCenterDetails()
         {
             DataTable dt = new DataTable();
-            using (OleDbConnection oleda = new OleDbConnection(ConnectionString))
+            using (OleDbConnection connection = new OleDbConnection(ConnectionString))
             {
                 // The two tables are joined without a condition, so every login row pairs with
                 // every joint-venture row, and the first row decides the partnership.
                 OleDbDataAdapter sda = new OleDbDataAdapter
-                    ("SELECT efloginmaster.vsPartnerCode, efloginmaster.vsATCName, efloginmaster.vsATCAddress, efjointventuremaster.pkljvId FROM efloginmaster, efjointventuremaster;", oleda);
+                    ("SELECT efloginmaster.vsPartnerCode, efloginmaster.vsATCName, efloginmaster.vsATCAddress, efjointventuremaster.pkljvId FROM efloginmaster, efjointventuremaster;", connection);
 
                 sda.Fill(dt);
 
